@@ -16,7 +16,7 @@ namespace CrystalLauncherInstaller.NX {
 			var javaHome = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(runtimeDir));
 			LogWritter.Instance.WriteLine("Launcher starting at dir '" + installLoc + "', using runtime '" + runtimeDir + "' at java_home '" + javaHome + "'");
 			string memory = "-Djava.net.preferIPv4Stack=true -Xmx256M -Xms128M";
-			if (WinEnv.GetTotalMemoryInBytes() < 1500ul) {
+			if (WinEnv.GetTotalMemoryInBytes() < 1500ul * 1024 * 1024) {
 				memory = "-Djava.net.preferIPv4Stack=true -Xmx128M -Xms16M";
 			}
 			string gfx = "";
@@ -84,7 +84,7 @@ namespace CrystalLauncherInstaller.NX {
 			}
 			proc.StartInfo.UseShellExecute = false;
 			proc.StartInfo.WorkingDirectory = installLoc;
-			proc.StartInfo.FileName = runtimeDir;
+			proc.StartInfo.FileName = exe;
 			proc.StartInfo.Arguments = args;
 			LogWritter.Instance.WriteLine("Process: " + runtimeDir);
 			LogWritter.Instance.WriteLine("Arguments: " + args);

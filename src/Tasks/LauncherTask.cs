@@ -1,0 +1,5 @@
+namespace CrystalLauncherInstaller.NX.Tasks {
+	abstract class LauncherTask {
+		public abstract ActionResult Start();
+	}
+}
