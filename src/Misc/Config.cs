@@ -5,7 +5,7 @@ namespace CrystalLauncherInstaller.NX.Misc {
 		public const string WRAPPER_VERSION = "2.0.0";
 
 		public static string GetMirror() {
-			return Environment.GetEnvironmentVariable("CRYSTAL_MIRROR") ?? "http://main.crystal-launcher.pl/releases/";
+			return Environment.GetEnvironmentVariable("CRYSTAL_MIRROR") ?? "https://main.crystal-launcher.pl/releases/";
 		}
 	}
 }
