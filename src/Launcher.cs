@@ -10,9 +10,9 @@ namespace CrystalLauncherInstaller.NX {
 	class Launcher {
 		public static void Run() {
 			if (WinEnv.HasArgument("/downloadOnly")) return;
-			bool shouldDisableCmd = WinEnv.HasArgument("/cmd");
+			bool shouldShowCmd = WinEnv.HasArgument("/cmd");
 			string installLoc = Env.GetInstallLocation();
-			string runtimeDir = RuntimeEnv.GetRuntimePath(installLoc,!shouldDisableCmd);
+			string runtimeDir = RuntimeEnv.GetRuntimePath(installLoc,!shouldShowCmd);
 			var javaHome = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(runtimeDir));
 			LogWritter.Instance.WriteLine("Launcher starting at dir '" + installLoc + "', using runtime '" + runtimeDir + "' at java_home '" + javaHome + "'");
 			string memory = "-Djava.net.preferIPv4Stack=true -Xmx256M -Xms128M";
@@ -88,7 +88,7 @@ namespace CrystalLauncherInstaller.NX {
 			proc.StartInfo.Arguments = args;
 			LogWritter.Instance.WriteLine("Process: " + runtimeDir);
 			LogWritter.Instance.WriteLine("Arguments: " + args);
-			proc.StartInfo.CreateNoWindow = !shouldDisableCmd;
+			proc.StartInfo.CreateNoWindow = !shouldShowCmd;
 			try {
 				proc.Start();
 			} catch (Exception ex) {
