@@ -30,9 +30,8 @@ namespace CrystalLauncherInstaller.NX {
 			if (String.IsNullOrEmpty(gfx)) {
 				gfx = "unknown";
 			}
-			var InternalParams = "";
 			Debug.WriteLine("Setup args...");
-			InternalParams = "-Dcrystal.wrapper.graphicscard=\"" + gfx.Replace("\"", "").Replace("\\", "") + "\" -Dcrystal.wrapper.version=" + Config.WRAPPER_VERSION + " -Dcrystal.runtimedir=" + Globals.RunInfo.CurrentRuntime().Dir;
+			var InternalParams = "-Dcrystal.wrapper.graphicscard=\"" + gfx.Replace("\"", "").Replace("\\", "") + "\" -Dcrystal.wrapper.version=" + Config.WRAPPER_VERSION + " -Dcrystal.runtimedir=" + Globals.RunInfo.CurrentRuntime().Dir;
 			Debug.WriteLine("Setup args [ok]...");
 			string args = "-Dfile.encoding=\"UTF-8\" -Dcrystal.windowsEngine=\"true\" " + memory + " " + InternalParams + " -cp \"" + System.IO.Path.Combine(installLoc, "launcher.jar") + "\" ovh.gardevik.crystalwrapper.Main";
 			if (Globals.Params != null) {
